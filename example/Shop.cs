@@ -27,8 +27,12 @@ public static class Shop
         Console.Write(Start());
         for (string line; (line = Console.ReadLine()) != null;)
         {
-            // Piped input is not seen on the terminal, so each line is shown before what it changed.
-            Console.Write((Console.IsInputRedirected ? $"> {line}\n" : "") + Play(line));
+            if (Console.IsInputRedirected)
+            {
+                // Piped input is not seen on the terminal, so each line is shown before what it changed.
+                Console.WriteLine($"> {line}");
+            }
+            Console.Write(Play(line));
         }
     }
 

@@ -63,6 +63,8 @@ public class BobaCupClick : MonoBehaviour
             }
 
             bobaFace.sprite = face;
+            // Served once; the next pour makes the cup clickable again.
+            canClick = false;
         }
     }
 }

@@ -129,7 +129,7 @@ public class ShopTests
         GameScript game = Get<GameScript>("GameController");
         Animator customer = Get<Animator>("Customer");
         Pour("Strawberry");
-        Play("wait 1", "BobaCup OnMouseDown", "CounterCup OnMouseDown");
+        Play("wait 1", "BobaCup OnMouseDown", "CounterCup OnMouseDown", "BobaCup OnMouseDown");
         Assert.Equal("Base Layer.customer_walkaway", customer.state);
         Assert.Equal("customerHappy", game.customerFace.sprite.name);
         Assert.False(Object("CounterCup").activeSelf);

@@ -45,8 +45,9 @@ public class BobaCupClick : MonoBehaviour
             gameObject.GetComponent<SpriteRenderer>().sprite = bobaCupEmpty;
             bobaMask.gameObject.SetActive(false);
             bobaFace.gameObject.SetActive(false);
-            // Copied before the face is reset at the end, so the counter cup gets the result face.
-            counterCupFace.sprite = bobaFace.sprite;
+            // Copied before the face is reset at the end, so the counter cup gets the result face; a right
+            // order gets the happy face even if the blender's delayed ChangeFace has not set it yet.
+            counterCupFace.sprite = isRightOrder ? blender.faceHappy : bobaFace.sprite;
             counterCupMask.color = bobaMask.color;
 
             // The state path must match a state in the camera Animator.

@@ -41,9 +41,9 @@ public class FruitEvts : MonoBehaviour
 
     void OnMouseDown()
     {
-        foreach(var k in allOtherFruits)
+        foreach(var fruit in allOtherFruits)
         {
-            k.SetActive(false);
+            fruit.SetActive(false);
         }
 
         canClick = false;
